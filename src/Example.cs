@@ -65,7 +65,7 @@ public sealed class Example : MonoBehaviour
 			.SetAdCount(1)
 			.Build();
 
-		AdNative.LoadNativeAd(adSlot, new NativeAdListener(this));
+		AdNative.LoadNativeAd(adSlot, new NativeAdListener(this, true));
 	}
 	public void LoadNativeIntersititialAd()
 	{
@@ -83,7 +83,7 @@ public sealed class Example : MonoBehaviour
 			.SetNativeAdType(AdSlotType.InteractionAd)
 			.SetAdCount(1)
 			.Build();
-		AdNative.LoadNativeAd(adSlot, new NativeAdListener(this));
+		AdNative.LoadNativeAd(adSlot, new NativeAdListener(this, false));
 	}
 	public void LoadRewardAd()
 	{
@@ -321,10 +321,12 @@ public sealed class Example : MonoBehaviour
 	private sealed class NativeAdListener : INativeAdListener
 	{
 		private Example example;
+		private bool isBanner;
 
-		public NativeAdListener(Example example)
+		public NativeAdListener(Example example, bool isBanner)
 		{
 			this.example = example;
+			this.isBanner = isBanner;
 		}
 
 		public void OnError(int code, string message)
@@ -335,13 +337,14 @@ public sealed class Example : MonoBehaviour
 
 		public void OnNativeAdLoad(AndroidJavaObject list, NativeAd ad)
 		{
-			// An empty list leaves both fields unchanged.
+			// An empty list leaves the field unchanged.
 			if (list.Call<int>("size") > 0)
 			{
-				// Both fields get the same first ad, whichever request finished, so after either
-				// load both native Load methods return early.
-				example.mBannerAd = list.Call<AndroidJavaObject>("get", 0);
-				example.mIntersititialAd = list.Call<AndroidJavaObject>("get", 0);
+				// Each load fills the field of the ad it asked for with the first ad.
+				if (isBanner)
+					example.mBannerAd = list.Call<AndroidJavaObject>("get", 0);
+				else
+					example.mIntersititialAd = list.Call<AndroidJavaObject>("get", 0);
 			}
 			Debug.Log("OnNativeAdLoad");
 			example.information.text = "OnNativeAdLoad";

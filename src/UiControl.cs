@@ -405,6 +405,7 @@ public class UiControl : MonoBehaviour
     }
     void UI7GameOverUI_ShareReal()
     {
+        Umeng.Social.Share(UI0InGameUI_StageName.text + " " + UI0stageNowNum.text);
     }
 
     //角色显示 
@@ -836,6 +837,7 @@ public class UiControl : MonoBehaviour
     }
     void UI4Option_NoadsReal()
     {
+        Store.Billing.Buy("noads", UI4Option_NoadsPaid);
     }
     public void UI4Option_Restore(Transform btnTrans)
     {
@@ -843,6 +845,18 @@ public class UiControl : MonoBehaviour
     }
     void UI4Option_RestoreReal()
     {
+        Store.Billing.Restore("noads", UI4Option_NoadsPaid);
+    }
+    /// <summary>
+    /// The store's answer for the no-ads product: once it is paid, full-screen ads are no longer shown.
+    /// </summary>
+    void UI4Option_NoadsPaid(bool paid)
+    {
+        if (paid)
+        {
+            game_Save.game_Status.noAds = true;
+            game_Save.Save_Game();
+        }
     }
     public void UI0_SaveStarNum()
     {
@@ -868,7 +882,8 @@ public class UiControl : MonoBehaviour
 
     public void ShowInintAds()
     {
-        example_Ads.ShowFullScreenVideoAd();
+        if (!game_Save.game_Status.noAds)
+            example_Ads.ShowFullScreenVideoAd();
     }
 
     public void Die_Effect()

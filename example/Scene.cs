@@ -342,6 +342,8 @@ namespace GameStart
                 Pictures.textDreamTitleArray[i] = Txt("Title", picture.transform, false);
                 PictureCards[i] = picture.AddComponent<rotate_Image>();
                 PictureCards[i].collectNumImage = i;
+                PictureCards[i].BackImageObj = Pictures.ClockTextArray[i].gameObject;
+                PictureCards[i].OpenTextObj = Pictures.UnclockTextArray[i].gameObject;
                 Pictures.childObjParentArray[i] = picture;
             }
             var panel = Obj("SelectPanel", collect, false).transform;

@@ -782,11 +782,13 @@ public class PictureControl : MonoBehaviour
     private delegate void Temp_SelectUI1button();
 
     /// <summary>
-    /// Choice 1 always charges CostNum_Star, even on pictures where it is gated by stage.
+    /// Choice 1 charges CostNum_Star only where it is priced in stars (the star icon shows); a choice
+    /// gated by stage costs none.
     /// </summary>
     public void SelectUI0buttonReal()
     {
-        SelectCostStar();
+        if (button0StarObj.activeSelf)
+            SelectCostStar();
         string strok = "CellectImage/Collect" + nowCollectNumImage + "0";
         childObjParentArray[nowCollectNumImage].GetComponent<rotate_Image>().OpenTextObj.SetActive(false);
         saveGame_Collect.SaveCollectStatus(nowCollectNumImage, 3);

@@ -204,6 +204,7 @@ public class RaySocal : MonoBehaviour
                         starBuyButtonView.SetActive(false);
                         UiControl_InCharactorRay.textUI6MoneyGet.text = "3000";
                         UiControl_InCharactorRay.charactor_unlockStarNum = 3000;//将数传给后台存储
+                        UiControl_InCharactorRay.charactor_unlockNum = 1;
                     }
                     else
                     {
@@ -246,6 +247,7 @@ public class RaySocal : MonoBehaviour
                         starBuyButtonView.SetActive(false);
                         UiControl_InCharactorRay.textUI6MoneyGet.text = "5000";
                         UiControl_InCharactorRay.charactor_unlockStarNum = 5000;//将数传给后台存储
+                        UiControl_InCharactorRay.charactor_unlockNum = 3;
                     }
                     else
                     {
@@ -272,6 +274,7 @@ public class RaySocal : MonoBehaviour
                         starBuyButtonView.SetActive(false);
                         UiControl_InCharactorRay.textUI6MoneyGet.text = "4500";
                         UiControl_InCharactorRay.charactor_unlockStarNum = 4500;//将数传给后台存储
+                        UiControl_InCharactorRay.charactor_unlockNum = 4;
                     }
                     else
                     {

@@ -35,6 +35,7 @@ public class UiControl : MonoBehaviour
     //游戏中的 背景音乐等等
     public int language_Nub_Status_UiGame = 0; //0是英文 ，1是中文 ，2是日语
     public int charactor_unlockStarNum = 10000;
+    public int charactor_unlockNum;
 
     /// <summary>
     /// The star count is static so other scripts can read it. It is written to disk only through
@@ -454,6 +455,7 @@ public class UiControl : MonoBehaviour
     }
     public void UI6AdsCharatorKidGetVideo()
     {
+        RaySocal.buyStatsArray[2] = true;
     }
     public void UI6CollectGift(int TempOnceVideoNum)
     {
@@ -503,6 +505,7 @@ public class UiControl : MonoBehaviour
     void UI6Select_StarBuyReal()
     {
         star_Num_UI -= charactor_unlockStarNum;
+        RaySocal.buyStatsArray[charactor_unlockNum] = true;
         game_Save.SaveStartNum();
         textUI0gameStar.text = "x" + star_Num_UI.ToString();
     }

@@ -47,8 +47,8 @@ public class BackMusic : MonoBehaviour
     IEnumerator musicChange()
     {
         bool IsChange = false;
-        // Only the wait yields, so this loop moves to the next index after each track length,
-        // wrapping 2 to 0.
+        // Only the wait yields, so after each track's length this loop moves to the next index,
+        // wrapping 2 to 0, and plays that track if the source is enabled.
         while (true)
         {
             if (!IsChange)
@@ -59,6 +59,11 @@ public class BackMusic : MonoBehaviour
                 if (tempNum > 2)
                 {
                     tempNum = 0;
+                }
+                _AudioSource.clip = backGroundMusic[tempNum];
+                if (_AudioSource.enabled)
+                {
+                    _AudioSource.Play();
                 }
                 IsChange = false;
             }

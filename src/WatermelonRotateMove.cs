@@ -78,7 +78,6 @@ public class WatermelonRotateMove : MonoBehaviour
             HeroMove.isStopRun = false;
             hemove_Fly.Button_Jump_press();
             hemove_Fly.Button_Right_press();
-            StopCoroutine("MoveTheObj");
         }
     }
 
@@ -116,7 +115,7 @@ public class WatermelonRotateMove : MonoBehaviour
            
         } while (!(parentWatermelonObj.transform.localPosition.x > temp_moveOverPoint));//大于的时候 代表到达了终点位置
 
-        HeroMove.isStopRun = false;//角色恢复奔跑
+        DirRightMove();//角色恢复奔跑
         // The mover waits one second before jumping back to its start.
         yield return new WaitForSeconds(1);
         parentWatermelonObj.transform.localPosition = OldPositionFlyObj;//移动到原始位置

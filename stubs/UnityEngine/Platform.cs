@@ -36,6 +36,8 @@ namespace UnityEngine
     {
         readonly string className;
         readonly List<object> items = new List<object>();
+        /// <summary>For the host: the C# proxies handed to this object, which Java would call back.</summary>
+        public readonly List<AndroidJavaProxy> proxies = new List<AndroidJavaProxy>();
 
         public AndroidJavaObject(string className, params object[] args) { this.className = className; }
 
@@ -44,6 +46,7 @@ namespace UnityEngine
         public T Call<T>(string methodName, params object[] args)
         {
             Debug.Log($"{className}.{methodName}({string.Join(", ", args)})");
+            foreach (var arg in args) if (arg is AndroidJavaProxy proxy) proxies.Add(proxy);
             if (!className.StartsWith("java.util.")) return default;
             switch (methodName)
             {

@@ -195,7 +195,6 @@ namespace UnityEngine
     {
         public Collider collider { get; internal set; }
         public float distance { get; internal set; }
-        public Vector3 point { get; internal set; }
     }
 
     public static class Physics
@@ -216,7 +215,7 @@ namespace UnityEngine
                     && Physics2D.Slab(ray.origin.y, ray.direction.y, p.y - Math.Abs(half.y), p.y + Math.Abs(half.y), ref t0, ref t1)
                     && Physics2D.Slab(ray.origin.z, ray.direction.z, p.z - Math.Abs(half.z), p.z + Math.Abs(half.z), ref t0, ref t1)
                     && (hitInfo.collider == null || t0 < hitInfo.distance))
-                    hitInfo = new RaycastHit { collider = c, distance = t0, point = ray.origin + ray.direction * t0 };
+                    hitInfo = new RaycastHit { collider = c, distance = t0 };
             }
             return hitInfo.collider != null;
         }

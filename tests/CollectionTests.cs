@@ -8,7 +8,6 @@ using Xunit;
 
 public class CollectionTests : SceneTest
 {
-    Game_Status Saved => JsonUtility.FromJson<Game_Status>(File.ReadAllText(SaveFile));
     Game_Status Status => scene.Save.game_Status;
     PictureControl Pictures => scene.Pictures;
     Transform Character(int number) => scene.CharacterRow.transform.GetChild(number);

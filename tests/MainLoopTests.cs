@@ -9,7 +9,7 @@ public class MainLoopTests : SceneTest
     [Fact]
     public void J1_FirstStartWritesDefaultsAndALaterStartReadsBack()
     {
-        var saved = JsonUtility.FromJson<Game_Status>(File.ReadAllText(SaveFile));
+        var saved = Saved;
         Assert.True(saved.gameMusicIsTrue && saved.gameVibrateIsTrue);
         Assert.Equal((1, 0, 1), (saved.language_Nub_Status, saved.StarNum_Status, saved.level_Status));
         Assert.True(UiControl.gameMusicIsTrue_UiGame && Ui.gameVibrateIsTrue_UiGame);
@@ -32,7 +32,7 @@ public class MainLoopTests : SceneTest
     {
         scene.Save.SaveCollectStatus(2, 3);
         scene.Save.SaveCollectStatus(2, 3);
-        Assert.Equal(3, JsonUtility.FromJson<Game_Status>(File.ReadAllText(SaveFile)).pictureNowState[2]);
+        Assert.Equal(3, Saved.pictureNowState[2]);
         Assert.Equal(3, Ui.pictureNowState_InUI[2]);
         Assert.Equal(1, Count("Umeng event Collect3Unclock"));
     }
@@ -193,7 +193,7 @@ public class MainLoopTests : SceneTest
         Assert.Contains("rewardVideoAd close", Host.Log);
         Assert.False(Ui.ui8_ContinueUIObj.activeSelf);
         Assert.True(Ui.jump_ImputObj.activeSelf);
-        Assert.Equal(1, JsonUtility.FromJson<Game_Status>(File.ReadAllText(SaveFile)).video_Time_Status);
+        Assert.Equal(1, Saved.video_Time_Status);
         Assert.Contains("Umeng event ResurgenceComplete", Host.Log);
     }
 
@@ -204,7 +204,7 @@ public class MainLoopTests : SceneTest
         UiControl.star_Num_UI = 130;
         Press(Ui.UI8Continue_StarBuyLife);
         Assert.Equal((30, "x30"), (UiControl.star_Num_UI, UiControl.textUI0gameStar.text));
-        Assert.Equal(30, JsonUtility.FromJson<Game_Status>(File.ReadAllText(SaveFile)).StarNum_Status);
+        Assert.Equal(30, Saved.StarNum_Status);
         Assert.False(Ui.ui8_ContinueUIObj.activeSelf);
     }
 

@@ -7,7 +7,6 @@ using Xunit;
 
 public class OptionsAndAdsTests : SceneTest
 {
-    Game_Status Saved => JsonUtility.FromJson<Game_Status>(File.ReadAllText(SaveFile));
 
     [Fact]
     public void J2_OptionsOpenSwitchSoundAndVibrateAndClose()

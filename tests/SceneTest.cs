@@ -15,6 +15,7 @@ public abstract class SceneTest : IDisposable
     protected Scene scene;
     protected UiControl Ui => scene.Ui;
     protected string SaveFile => Host.DataPath + "GameFile.json";
+    protected Game_Status Saved => JsonUtility.FromJson<Game_Status>(File.ReadAllText(SaveFile));
 
     protected SceneTest()
     {

@@ -119,7 +119,6 @@ public class SoundAndRidingTests : LevelTest
         Assert.True(Scene.StepUntil(() => platform.transform.localPosition.y > 4, 120));
         Assert.True(Scene.StepUntil(() => platform.transform.localPosition.y < 3.9f, 20));
 
-        body.transform.SetParent(null);
         body.transform.position = new Vector3(130, 10, 0);
         Host.Step(2);
         Assert.Null(body.transform.parent);

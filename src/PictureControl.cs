@@ -804,9 +804,9 @@ public class PictureControl : MonoBehaviour
     {
         childObjParentArray[nowCollectNumImage].GetComponent<rotate_Image>().OpenTextObj.SetActive(false);
         string strok = "CellectImage/Collect" + nowCollectNumImage + "1";
-        saveGame_Collect.SaveCollectStatus(nowCollectNumImage, 3);
         // Only choice 2 writes this flag; choice 1 relies on its value being true already.
         saveGame_Collect.game_Status.boolSelectOnePecture[nowCollectNumImage] = false;
+        saveGame_Collect.SaveCollectStatus(nowCollectNumImage, 3);
         pictureNowState_InPicControl[nowCollectNumImage] = 3;
         coinImage_UI.sprite = childObjImageArray[nowCollectNumImage].sprite = Resources.Load(strok, typeof(Sprite)) as Sprite;
         coinImage_UI.gameObject.SetActive(true);

@@ -221,6 +221,21 @@ public class CollectionTests : SceneTest
     }
 
     [Fact]
+    public void J13_AChoiceTwoPictureStaysChoiceTwoAfterARestart()
+    {
+        Ui.UI4SetLanguageUI(0);
+        Status.pictureNowState[0] = 2;
+        Status.showStageNum_Status = 6;
+        OpenSelect();
+        Collect(0);
+        Choose(Pictures.ButtonSelect_2_Open);
+
+        Start();
+        OpenSelect(3);
+        Assert.Equal(("Collect01", "To be a pilot"), (Pictures.childObjImageArray[0].sprite.name, Pictures.textDreamTitleArray[0].text));
+    }
+
+    [Fact]
     public void J13_GiftVideosCountUpToWhatEachGiftNeeds()
     {
         Ui.UI6CollectGift(1);

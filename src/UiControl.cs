@@ -456,6 +456,7 @@ public class UiControl : MonoBehaviour
     public void UI6AdsCharatorKidGetVideo()
     {
         RaySocal.buyStatsArray[2] = true;
+        uI6SelectCharactorObj.GetComponentInChildren<RaySocal>().ShowButtonStatus(2);
     }
     public void UI6CollectGift(int TempOnceVideoNum)
     {
@@ -506,6 +507,7 @@ public class UiControl : MonoBehaviour
     {
         star_Num_UI -= charactor_unlockStarNum;
         RaySocal.buyStatsArray[charactor_unlockNum] = true;
+        uI6SelectCharactorObj.GetComponentInChildren<RaySocal>().ShowButtonStatus(charactor_unlockNum);
         game_Save.SaveStartNum();
         textUI0gameStar.text = "x" + star_Num_UI.ToString();
     }

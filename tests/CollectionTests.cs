@@ -93,7 +93,7 @@ public class CollectionTests : SceneTest
     }
 
     [Fact]
-    public void J12_BuyingUnlocksTheCharacterAndTheVideoUnlocksCharacterTwo()
+    public void J12_BuyingOrTheVideoUnlocksTheCharacterAndItsButtonsTurnToSelect()
     {
         UiControl.star_Num_UI = 5000;
         OpenSelect();
@@ -101,10 +101,13 @@ public class CollectionTests : SceneTest
         Press(Ui.UI6Select_StarBuy);
         Assert.Equal((2000, "x2000"), (UiControl.star_Num_UI, UiControl.textUI0gameStar.text));
         Assert.True(RaySocal.buyStatsArray[1]);
+        Assert.True(scene.Characters.selectButton.activeSelf && !scene.Characters.starBuyButton.activeSelf);
 
+        DragTo(-600);
         Press(Ui.UI6Select_VideoGet);
         Assert.True(Scene.StepUntil(() => Host.Log.Contains("rewardVideoAd close"), 100));
         Assert.True(RaySocal.buyStatsArray[2]);
+        Assert.True(scene.Characters.selectButton.activeSelf && !scene.Characters.vidoeButton.activeSelf);
         Assert.False(RaySocal.buyStatsArray[3] || RaySocal.buyStatsArray[4]);
     }
 

@@ -6,7 +6,7 @@ public class RotationFollow : MonoBehaviour
 {
     public Transform followTrans;
 
-    void Start()
+    void OnEnable()
     {
         StartCoroutine("FollowTrans");
     }

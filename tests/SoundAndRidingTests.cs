@@ -141,8 +141,9 @@ public class SoundAndRidingTests : LevelTest
     }
 
     [Fact]
-    public void J16_ARotationFollowPlatformCarriesWhatTouchesIt()
+    public void J16_ARotationFollowPlatformCarriesWhatTouchesItAfterPlayResetsTheStage()
     {
+        level.transform.SetParent(scene.Stage1.transform);
         var target = Obj("Target", 120, 0);
         var platform = Obj("Platform", 0, 0);
         Box(platform, 4, 1);
@@ -150,6 +151,7 @@ public class SoundAndRidingTests : LevelTest
         Go();
         Host.Step();
         Assert.Equal(120, platform.transform.position.x);
+        Play();
         var body = Runner(120, 1.2f);
         Assert.True(Scene.StepUntil(() => body.transform.parent == platform.transform, 30));
         target.transform.position = new Vector3(121, 0, 0);

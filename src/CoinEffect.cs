@@ -33,6 +33,8 @@ public class CoinEffect : MonoBehaviour
     {
         transform.localScale = OrigenSocal;
 
+        // Stops the one Awake started, so a single coroutine plays the sound and drives the scale.
+        StopCoroutine("CoinChange");
         StartCoroutine("CoinChange");
         // Alpha zero keeps the coin invisible during the wait; CoinChange restores the original
         // colour.

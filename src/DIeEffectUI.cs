@@ -110,7 +110,7 @@ public class DIeEffectUI : MonoBehaviour
             thisRotation = ChildIcon.transform.localRotation;
             if(NumTotal_Rotate < TempNum)
             {
-                if (Quaternion.Angle(RotateToQuaternion, thisRotation) < 1f)
+                if (Quaternion.Angle(RotateToQuaternion, thisRotation) < 2f)
                 {
                     TargetNum *= -1;
                     speedRotate *= -1f;

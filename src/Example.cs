@@ -404,6 +404,7 @@ public sealed class Example : MonoBehaviour
 	private sealed class RewardAdInteractionListener : IRewardAdInteractionListener
 	{
 		private Example example;
+		private bool rewardVerified;
 
 		public RewardAdInteractionListener(Example example)
 		{
@@ -425,9 +426,10 @@ public sealed class Example : MonoBehaviour
 
 		public void OnAdClose()
 		{
-			// Runs on every close without checking OnVideoComplete or OnRewardVerify. Value 0
-			// continues the run, and 3 to 5 map to gift indices 0 to 2. Any other value grants
-			// nothing, but the ad is still reloaded.
+			// Grants only when OnRewardVerify confirmed the reward, so a video closed early pays
+			// nothing. Value 0 continues the run, and 3 to 5 map to gift indices 0 to 2. Any other
+			// value grants nothing. The ad is reloaded either way.
+			if (rewardVerified)
 			switch(UiControl.uiAdsStatusGetNum)
 			{
 				case 0:
@@ -475,6 +477,7 @@ public sealed class Example : MonoBehaviour
 
 		public void OnRewardVerify(bool rewardVerify, int rewardAmount, string rewardName)
 		{
+			rewardVerified = rewardVerify;
 			Debug.Log("verify:" + rewardVerify + " amount:" + rewardAmount + " name:" + rewardName);
 			example.information.text = "verify:" + rewardVerify + " amount:" + rewardAmount + " name:" + rewardName;
 		}

@@ -13,8 +13,8 @@ public class Game_JsonWrite : MonoBehaviour
     private string savePath;
     void Start()
     {
-        // The file name is appended with no separator.
-        savePath = Application.persistentDataPath + "GameFile.json";
+        // The file lives inside the data folder.
+        savePath = Path.Combine(Application.persistentDataPath, "GameFile.json");
         Debug.Log("Write");
 
         //序列化类后读取文本
@@ -56,8 +56,8 @@ public class Game_JsonWrite : MonoBehaviour
         uiControl_Save.Load_LevelAndStage();//读取关卡
 
         // In Load_Game, playerStarte and game_Status are the same object, so these copies only
-        // matter when another instance is passed. Index 0 is skipped.
-        for (int i = 1; i < 9; i++)
+        // matter when another instance is passed; the UI copy is filled either way.
+        for (int i = 0; i < 9; i++)
         {
             uiControl_Save.pictureNowState_InUI[i] = game_Status.pictureNowState[i] = playerStarte.pictureNowState[i];//当前的状态
 

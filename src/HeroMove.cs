@@ -463,7 +463,7 @@ public class HeroMove : MonoBehaviour
             return;
             // 此处是在中间与左侧下在地面 
         }
-        else if ((hitCenter.collider && hitRight.collider) || (hitCenter.collider && hitLeft.collider))
+        else if (hitCenter.collider)
         {
             if (IsGround == false && !Die)
             {
@@ -479,7 +479,7 @@ public class HeroMove : MonoBehaviour
             return;
 
         }
-        // Reached only when no ray pattern matched, including a lone centre hit.
+        // Reached only when no ray pattern matched: no hit, or the two edge rays without the centre.
         IsGround = false;
     }
     //跳跃时拉伸效果

@@ -36,6 +36,12 @@ public class MoveAndDown : MonoBehaviour
         StartCoroutine("TopAndDown");
     }
 
+    // Disabling pauses the movement; OnEnable starts it again.
+    private void OnDisable()
+    {
+        StopCoroutine("TopAndDown");
+    }
+
     private void OnCollisionEnter2D(Collision2D collision)
     {
         if (collision.gameObject.tag == "Player")
@@ -91,6 +97,14 @@ public class MoveAndDown : MonoBehaviour
                             if (flyCount > flyCountTemp)
                             {
                                 StopCoroutine("TopAndDown");
+                                // A riding player is let go first, so it is not switched off too.
+                                for (int i = transform.childCount - 1; i >= 0; i--)
+                                {
+                                    if (transform.GetChild(i).gameObject.tag == "Player")
+                                    {
+                                        transform.GetChild(i).SetParent(null);
+                                    }
+                                }
                                 gameObject.SetActive(false);
                                 flyCount = 0;
                                 yield return null;

@@ -12,7 +12,7 @@ public class RayAni : MonoBehaviour
     private Image objImage;
     private float tempTime;//动画播放计时
     private float waitAniTime;//动画播放等待时间
-    private int aniNum;//动画图片访问数组序列
+    private int aniNum = -1;//动画图片访问数组序列
     private int aniNumMaxFirst;//动画数组访问第一个数组终值
     private int aniNumMaxSecond;//动画数组访问第二个数组终值
     private bool startAni;//动画播放与否的标志

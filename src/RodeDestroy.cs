@@ -52,8 +52,11 @@ public class RodeDestroy : MonoBehaviour
 
     void OnTriggerStay2D(Collider2D collision)
     {
-        // No tag check is made here, so any collider staying inside keeps the road faded.
-        isPlayerStay = true;
+        // Only the player staying inside keeps the road faded.
+        if (collision.gameObject.tag == "Player")
+        {
+            isPlayerStay = true;
+        }
     }
 
     IEnumerator ChangeGameObject()//子物体慢慢变透明

@@ -26,7 +26,7 @@ public class RotateFire : MonoBehaviour
 
     IEnumerator rotateFire()
     {
-        float temp_localRotate = this.transform.localRotation.z;
+        float temp_localRotate = this.transform.localEulerAngles.z;
         float speed_Temp = 450f;
         while (true)
         {

@@ -70,7 +70,9 @@ public class UpAndRightMove : MonoBehaviour
                 collision.transform.SetParent(transform); 
 
             }
-            // In contact mode, movement starts only on a Player collision.
+            // In contact mode, movement starts only on a Player collision. Any earlier loop is
+            // stopped, so a second landing never leaves two ObjMove loops translating at once.
+            StopCoroutine("ObjMove");
             StartCoroutine("ObjMove");
         }
     }
@@ -261,6 +263,11 @@ public class UpAndRightMove : MonoBehaviour
             if (needRepetitionFire)
             {
                 interval++;
+                // The next pass collides again.
+                if (needObjEnableFalse)
+                {
+                    tempBoxCollider.enabled = true;
+                }
             }
             else
             {
@@ -288,20 +295,23 @@ public class UpAndRightMove : MonoBehaviour
         if (needChildFalse)
         {
             // GetComponentsInChildren skips inactive children and also returns this object's own
-            // component.
+            // component, which is left on so that this object keeps moving.
             UpAndRightMove[] childScript = gameObject.GetComponentsInChildren<UpAndRightMove>(); //获取子物体上的所有脚本
 
             foreach (UpAndRightMove script in childScript)
             {
-                script.enabled = false;
+                if (script != this)
+                    script.enabled = false;
             }
         }
         while (true)
         {
            
                 // The end is checked before moving each frame, so the frame that crosses the limit
-                // is caught on the next frame.
-                moveLinePoint();//左右到左右的操作
+                // is caught on the next frame. It is not checked during the end wait, so the wait
+                // starts once.
+                if (Move_Obj)
+                    moveLinePoint();//左右到左右的操作
             
             yield return null;
             if (Move_Obj)

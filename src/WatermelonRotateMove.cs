@@ -69,11 +69,12 @@ public class WatermelonRotateMove : MonoBehaviour
     }
 
     /// <summary>
-    /// When the mover passes the end point, this frees the player and presses jump and then right.
+    /// When the mover passes the end point in its direction, this frees the player and presses jump
+    /// and then right.
     /// </summary>
     void DirRightMove()
     {
-        if (parentWatermelonObj.transform.localPosition.x > temp_moveOverPoint)
+        if (dir_IsRight ? parentWatermelonObj.transform.localPosition.x > temp_moveOverPoint : parentWatermelonObj.transform.localPosition.x < temp_moveOverPoint)
         {
             HeroMove.isStopRun = false;
             hemove_Fly.Button_Jump_press();
@@ -113,7 +114,7 @@ public class WatermelonRotateMove : MonoBehaviour
                 StopAllCoroutines();
             }
            
-        } while (!(parentWatermelonObj.transform.localPosition.x > temp_moveOverPoint));//大于的时候 代表到达了终点位置
+        } while (!(dir_IsRight ? parentWatermelonObj.transform.localPosition.x > temp_moveOverPoint : parentWatermelonObj.transform.localPosition.x < temp_moveOverPoint));// past the end point in the direction of travel
 
         DirRightMove();//角色恢复奔跑
         // The mover waits one second before jumping back to its start.

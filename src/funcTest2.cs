@@ -39,9 +39,9 @@ public class funcTest2 : MonoBehaviour
         {
             if (NumTotal_Rotate < TempNum)
             {
-                // The 1 degree tolerance must exceed the 3-degree step per frame's overshoot only
-                // loosely; a target is reached when within 1 degree.
-                if (Quaternion.Angle(RotateToQuaternion, objNowRotation) < 1)//搖擺完第十次會回來,不彈
+                // A target is reached within 2 degrees, more than half the 3-degree step per frame,
+                // so no step can pass it unseen.
+                if (Quaternion.Angle(RotateToQuaternion, objNowRotation) < 2)//搖擺完第十次會回來,不彈
                 {
                     TargetNum *= -1;
                     speedRotate *= -1;
@@ -98,13 +98,20 @@ public class funcTest2 : MonoBehaviour
         if (FirstTrue)
         {
             StopCoroutine("PhotoRotate");
-            // Clicks are blocked until PhotoShow re-enables them past red 0.8.
+            // Clicks are blocked until PhotoShow re-enables them past red 0.8, or at once for a
+            // bright photo.
             my_Image.raycastTarget = false;
             // Only a darkened photo (red below 0.5) gets the fade-in and the ten-swing wobble.
             if (image_Photo.color.r < 0.5f)
             {
                 StartCoroutine("PhotoShow");
                 StartCoroutine("PhotoRotate", 10);
+            }
+            else
+            {
+                // A bright photo is already shown, so the next tap opens the selection.
+                my_Image.raycastTarget = true;
+                FirstTrue = false;
             }
         }
         else

@@ -39,7 +39,7 @@ public class funcTest3 : MonoBehaviour
         {
             if (NumTotal_Rotate < TempNum)
             {
-                if (Quaternion.Angle(RotateToQuaternion, objNowRotation) < 1)//搖擺完第十次會回來,不彈
+                if (Quaternion.Angle(RotateToQuaternion, objNowRotation) < 2)//搖擺完第十次會回來,不彈
                 {
                     TargetNum *= -1;
                     speedRotate *= -1;
@@ -94,13 +94,20 @@ public class funcTest3 : MonoBehaviour
         if (FirstTrue)
         {
             StopCoroutine("PhotoRotate");
-            // Clicks are blocked until PhotoShow re-enables them past red 0.8.
+            // Clicks are blocked until PhotoShow re-enables them past red 0.8, or at once for a
+            // bright photo.
             my_Image.raycastTarget = false;
             // Only a darkened photo (red below 0.5) gets the fade-in and the ten-swing wobble.
             if (image_Photo.color.r < 0.5f)
             {
                 StartCoroutine("PhotoShow");
                 StartCoroutine("PhotoRotate", 10);
+            }
+            else
+            {
+                // A bright photo is already shown, so the next tap opens the selection.
+                my_Image.raycastTarget = true;
+                FirstTrue = false;
             }
         }
         else

@@ -78,7 +78,7 @@ public class rotate_Image : MonoBehaviour
 
             if (NumTotal_Rotate < TempNum)
             {
-                if (Quaternion.Angle(RotateToQuaternion, oldQuaternion) < 1f)
+                if (Quaternion.Angle(RotateToQuaternion, oldQuaternion) < 2f)
                 {
                     TargetNum *= -1;
                     speedRotate *= -1;

@@ -271,23 +271,43 @@ public class CollectionTests : SceneTest
         Assert.Equal("Collect40", Pictures.childObjImageArray[4].sprite.name);
     }
 
-    [Theory]
-    [InlineData(typeof(funcTest2))]
-    [InlineData(typeof(funcTest3))]
-    public void J14_ACardWobblesFadesInOnTheFirstTapAndOpensOnTheNext(Type cardType)
+    [Fact]
+    public void J12_ACharactersAnimationStartsAtItsFirstFrameEvenWithOnlyOne()
+    {
+        var character = new GameObject("Character");
+        character.SetActive(false);
+        var image = character.AddComponent<Image>();
+        var ani = character.AddComponent<RayAni>();
+        ani.spriteAniArray = new[] { new Sprite() };
+        ani.SecondSpriteAniArray = new[] { new Sprite() };
+        character.SetActive(true);
+        Host.Step(10);
+        Assert.Same(ani.spriteAniArray[0], image.sprite);
+    }
+
+    /// <summary>A collection card of the given type over a photo of the given shade, switched on.</summary>
+    static (GameObject card, Image image, Image photo, GameObject select, Action<string> call) Card(Type cardType, float shade)
     {
         var card = new GameObject("Card", typeof(RectTransform));
         card.SetActive(false);
         var image = card.AddComponent<Image>();
         var photo = new GameObject("Photo").AddComponent<Image>();
-        photo.color = new Color(0.2f, 0.2f, 0.2f);
+        photo.color = new Color(shade, shade, shade);
         var select = new GameObject("Selection");
         select.SetActive(false);
         var script = (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(cardType).Invoke(card, null);
         cardType.GetField("image_Photo").SetValue(script, photo);
         cardType.GetField("game_ImageSelct").SetValue(script, select);
-        void Call(string method) => cardType.GetMethod(method).Invoke(script, null);
         card.SetActive(true);
+        return (card, image, photo, select, method => cardType.GetMethod(method).Invoke(script, null));
+    }
+
+    [Theory]
+    [InlineData(typeof(funcTest2))]
+    [InlineData(typeof(funcTest3))]
+    public void J14_ACardWobblesFadesInOnTheFirstTapAndOpensOnTheNext(Type cardType)
+    {
+        var (card, image, photo, select, Call) = Card(cardType, 0.2f);
 
         Host.Step(3);
         Assert.NotEqual(Quaternion.identity, card.transform.localRotation);
@@ -304,5 +324,18 @@ public class CollectionTests : SceneTest
 
         Call("TrueImage");
         Assert.False(photo.gameObject.activeSelf || select.activeSelf || image.raycastTarget);
+    }
+
+    [Theory]
+    [InlineData(typeof(funcTest2))]
+    [InlineData(typeof(funcTest3))]
+    public void J14_AFirstTapOnABrightPhotoLetsTheNextTapOpenTheSelection(Type cardType)
+    {
+        var (_, image, _, select, call) = Card(cardType, 1);
+        call("StageOpen_Function");
+        Host.Step();
+        Assert.True(image.raycastTarget);
+        call("StageOpen_Function");
+        Assert.True(select.activeSelf);
     }
 }

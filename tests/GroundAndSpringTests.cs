@@ -125,6 +125,9 @@ public class GroundAndSpringTests : LevelTest
         var body = Runner(120, 0.5f, 0);
         Host.Step(10);
         Assert.True(pieces[1].color.a < 1);
+        var prop = Obj("Prop", null, 121, 0.5f);
+        Box(prop, 0.5f, 0.5f);
+        prop.AddComponent<Rigidbody2D>().gravityScale = 0;
         Host.Step(60);
         Assert.True(pieces[0].color.a < -0.45f && pieces[1].color.a < -0.45f);
         body.transform.position = new Vector3(130, 5, 0);
@@ -208,5 +211,36 @@ public class GroundAndSpringTests : LevelTest
         Assert.True(Scene.StepUntil(() => block.transform.localPosition.y == 3, 100));
         Host.Step(12);
         Assert.Equal(4, Particles(fly.fire_Rpg));
+    }
+
+    [Fact]
+    public void J18_ARocketBlockPausesItsMoverWhileItFallsAndRunsItOnceWhenBack()
+    {
+        var block = Obj("Block", 120, 3);
+        Box(block, 2, 1);
+        var fly = block.AddComponent<ObjectLeftFly>();
+        fly.fire_Rpg = Emitter(block);
+        fly.BoomParticle = Emitter(block);
+        fly.resetPointY = -2;
+        fly.YSpeed = 0.1f;
+        var mover = block.AddComponent<MoveAndDown>();
+        mover.IsChangeTORight = true;
+        mover.Local_pointDown = 100;
+        mover.Local_PointTop = 200;
+        mover.speed_ForwadToBack = 1;
+        Go();
+        var body = Runner(120, 4.3f);
+        Assert.True(Scene.StepUntil(() => block.transform.localPosition.y < 2.9f, 30));
+        body.gravityScale = 0;
+        body.velocity = Vector2.zero;
+        body.transform.position = new Vector3(200, 50, 0);
+        float x = block.transform.localPosition.x;
+        Host.Step(5);
+        Assert.Equal(x, block.transform.localPosition.x);
+
+        Assert.True(Scene.StepUntil(() => block.transform.localPosition.y == 3, 100));
+        x = block.transform.localPosition.x;
+        Host.Step(10);
+        Assert.Equal(x - 0.2f, block.transform.localPosition.x, 3);
     }
 }

@@ -35,6 +35,10 @@ public class MainLoopTests : SceneTest
         Assert.Equal(3, Saved.pictureNowState[2]);
         Assert.Equal(3, Ui.pictureNowState_InUI[2]);
         Assert.Equal(1, Count("Umeng event Collect3Unclock"));
+
+        scene.Save.SaveCollectStatus(0, 3);
+        Start();
+        Assert.Equal(3, Ui.pictureNowState_InUI[0]);
     }
 
     [Fact]
@@ -91,6 +95,21 @@ public class MainLoopTests : SceneTest
         Assert.True(Scene.StepUntil(() => scene.Hero.IsGround, 200));
         Host.Step();
         Assert.Equal("land", scene.HeroSounds._AudioSource.clip.name);
+    }
+
+    [Fact]
+    public void J4_TheHeroStandsAndJumpsOnALedgeOnlyItsMiddleRayHits()
+    {
+        var ledge = new GameObject("Ledge");
+        ledge.layer = Scene.GroundLayer;
+        ledge.transform.position = new Vector3(5, 3, 0);
+        ledge.AddComponent<BoxCollider2D>().size = new Vector2(0.4f, 1);
+        scene.Hero.transform.position = new Vector3(5, 3.9f, 0);
+        Host.Step(5);
+        Assert.True(scene.Hero.IsGround);
+        Host.KeyDown(KeyCode.Space);
+        Host.Step(2);
+        Assert.Equal(20, scene.Hero.VerticalSpeed);
     }
 
     [Fact]

@@ -123,8 +123,8 @@ public class OptionsAndAdsTests : SceneTest
         Host.Step(20);
         Assert.Equal(0, coin.color.a);
         Assert.False(scene.ChangeMusic.myAudioSource.isPlaying);
-        Host.Step(10);
-        Assert.Equal(1, coin.color.a);
+        Assert.True(Scene.StepUntil(() => coin.color.a == 1, 10));
+        Assert.Equal(0.94f, scene.ClearCoin.transform.localScale.x, 3);
         Assert.Equal("effect1", scene.ChangeMusic.myAudioSource.clip.name);
         Assert.True(scene.ChangeMusic.myAudioSource.isPlaying);
         Assert.True(scene.ClearCoin.transform.localScale.x < 1);

@@ -14,7 +14,7 @@ public abstract class SceneTest : IDisposable
     readonly string folder = Path.Combine(Path.GetTempPath(), "runner-tests", Guid.NewGuid().ToString("N"));
     protected Scene scene;
     protected UiControl Ui => scene.Ui;
-    protected string SaveFile => Host.DataPath + "GameFile.json";
+    protected string SaveFile => Path.Combine(Host.DataPath, "GameFile.json");
     protected Game_Status Saved => JsonUtility.FromJson<Game_Status>(File.ReadAllText(SaveFile));
 
     protected SceneTest()

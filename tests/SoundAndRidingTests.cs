@@ -141,6 +141,25 @@ public class SoundAndRidingTests : LevelTest
     }
 
     [Fact]
+    public void J16_AFlierThatHidesItselfLetsItsRiderGoFirst()
+    {
+        var bird = Obj("Bird", 120, 3);
+        Box(bird, 4, 1);
+        var mover = bird.AddComponent<MoveAndDown>();
+        mover.needChildBackFly = true;
+        mover.flyCountTemp = 0;
+        mover.Local_PointTop = 3.6f;
+        mover.Local_pointDown = 2.95f;
+        mover.speed_ForwadToBack = mover.speed_BackToForwad = 1;
+        Go();
+        var body = Runner(120, 4.2f);
+        Assert.True(Scene.StepUntil(() => body.transform.parent == bird.transform, 30));
+        Assert.True(Scene.StepUntil(() => !bird.activeSelf, 100));
+        Assert.True(body.gameObject.activeInHierarchy);
+        Assert.Null(body.transform.parent);
+    }
+
+    [Fact]
     public void J16_ARotationFollowPlatformCarriesWhatTouchesItAfterPlayResetsTheStage()
     {
         level.transform.SetParent(scene.Stage1.transform);
@@ -162,8 +181,8 @@ public class SoundAndRidingTests : LevelTest
         Assert.Null(body.transform.parent);
     }
 
-    [Fact]
-    public void J16_AnUpAndRightMoverCarriesTheRunnerToItsEndThenResetsAndLetsGo()
+    /// <summary>A platform at x 120 that starts moving right when the runner lands on it and carries it to end.</summary>
+    UpAndRightMove RidingPlatform(float end)
     {
         var platform = Obj("Platform", 120, 0);
         Box(platform, 4, 1);
@@ -171,9 +190,17 @@ public class SoundAndRidingTests : LevelTest
         mover.needCollider = mover.needSetParent = true;
         mover.isUpToDownMove = false;
         mover.speed_Temp = 0.1f;
-        mover.localPoint_Temp = 123;
+        mover.localPoint_Temp = end;
         mover.over_WaitTime = 0.2f;
         Go();
+        return mover;
+    }
+
+    [Fact]
+    public void J16_AnUpAndRightMoverCarriesTheRunnerToItsEndThenResetsAndLetsGo()
+    {
+        var mover = RidingPlatform(123);
+        var platform = mover.gameObject;
         Host.Step(10);
         Assert.Equal(120, platform.transform.position.x);
 
@@ -187,5 +214,20 @@ public class SoundAndRidingTests : LevelTest
         Assert.True(Scene.StepUntil(() => !mover.enabled, 30));
         Assert.Equal(120, platform.transform.position.x);
         Assert.Null(body.transform.parent);
+    }
+
+    [Fact]
+    public void J16_AnUpAndRightMoverKeepsItsSpeedWhenTheRunnerLandsOnItAgain()
+    {
+        var platform = RidingPlatform(130).gameObject;
+        var body = Runner(120, 1.2f);
+        Assert.True(Scene.StepUntil(() => body.transform.parent == platform.transform, 30));
+        body.transform.position += new Vector3(0, 0.3f, 0);
+        Host.Step();
+        Assert.True(Scene.StepUntil(() => body.transform.parent == platform.transform, 30));
+        Host.Step();
+        float x = platform.transform.position.x;
+        Host.Step(5);
+        Assert.Equal(x + 0.5f, platform.transform.position.x, 2);
     }
 }

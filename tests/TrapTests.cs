@@ -60,6 +60,44 @@ public class TrapTests : LevelTest
         Assert.True(Quaternion.Angle(fire.transform.localRotation, Quaternion.Euler(0, 0, 180)) < 1);
         Assert.True(Scene.StepUntil(() => left.enabled, 40));
         Assert.Equal(Quaternion.identity, fire.transform.localRotation);
+
+        Host.Step(55);
+        float before = Quaternion.Angle(Quaternion.identity, fire.transform.localRotation);
+        Assert.InRange(before, 20, 160);
+        fire.enabled = false;
+        fire.enabled = true;
+        Host.Step();
+        Assert.True(Quaternion.Angle(Quaternion.identity, fire.transform.localRotation) > before);
+    }
+
+    [Fact]
+    public void J19_AMoverThatStopsItsChildMoversStillMovesItself()
+    {
+        var spikes = Obj("Spikes", 120, 5);
+        var mover = Mover(spikes, 0.1f, -100);
+        mover.needStartEnableTrue = mover.needChildFalse = true;
+        var child = Mover(Obj("Spike", spikes.transform, 0, 0), 0.1f, -100);
+        child.needStartEnableTrue = true;
+        Go();
+        Host.Step(5);
+        Assert.False(child.enabled);
+        Assert.True(mover.enabled);
+        Assert.True(spikes.transform.localPosition.y < 4.7f);
+    }
+
+    [Fact]
+    public void J19_ARepeatingMoverWaitsAtItsEndOnceThenMovesAgainWithItsCollider()
+    {
+        var spike = Obj("Spike", 120, 5);
+        var box = Box(spike, 1, 1);
+        var mover = Mover(spike, 0.1f, 4);
+        mover.needStartEnableTrue = mover.needRepetitionFire = mover.needObjEnableFalse = true;
+        Go();
+        Assert.True(Scene.StepUntil(() => !box.enabled, 30));
+        Assert.True(Scene.StepUntil(() => spike.transform.localPosition.y == 5, 30));
+        Assert.True(box.enabled);
+        Host.Step(5);
+        Assert.True(spike.transform.localPosition.y < 4.7f);
     }
 
     [Fact]
@@ -132,21 +170,29 @@ public class TrapTests : LevelTest
         Assert.True(Scene.StepUntil(() => sprite.flipX, 30));
     }
 
-    [Fact]
-    public void J19_AMelonCarriesTheHeroToItsEndThenTheHeroJumpsAndRuns()
+    /// <summary>A melon at x 120 with its seat and ride trigger, moving to end; the hero is put in the trigger.</summary>
+    GameObject Melon(bool right, float end)
     {
         var melon = Obj("Melon", 120, 0);
         Box(Obj("Seat", melon.transform, 0, -1), 3, 1);
         var ride = Obj("Ride", melon.transform, 0, 0);
         Box(ride, 2, 2, true);
         var move = ride.AddComponent<WatermelonRotateMove>();
-        move.moveOverPoint = 125;
+        move.dir_IsRight = right;
+        move.moveOverPoint = end;
         move.speedWatermelon = 0.1f;
         Go();
         scene.Hero.transform.position = new Vector3(120, 0, 0);
         Host.Step(5);
         Assert.True(HeroMove.isStopRun);
-        Assert.Equal(ride.transform, scene.Hero.transform.parent);
+        return melon;
+    }
+
+    [Fact]
+    public void J19_AMelonCarriesTheHeroToItsEndThenTheHeroJumpsAndRuns()
+    {
+        var melon = Melon(true, 125);
+        Assert.Equal(melon.transform.Find("Ride"), scene.Hero.transform.parent);
         Assert.True(melon.transform.localPosition.x > 120);
 
         Assert.True(Scene.StepUntil(() => !HeroMove.isStopRun, 100));
@@ -156,6 +202,15 @@ public class TrapTests : LevelTest
         Assert.Equal(7, scene.HeroBody.velocity.x);
         Assert.True(Scene.StepUntil(() => scene.Hero.transform.parent == null, 30));
         Assert.True(Scene.StepUntil(() => melon.transform.localPosition.x == 120, 60));
+    }
+
+    [Fact]
+    public void J19_AMelonMovingLeftStopsAtItsEndAndTheHeroRunsOn()
+    {
+        var melon = Melon(false, 117);
+        Assert.True(melon.transform.localPosition.x < 120);
+        Assert.True(Scene.StepUntil(() => !HeroMove.isStopRun, 100));
+        Assert.True(melon.transform.localPosition.x < 117);
     }
 
     static float Tilt(Transform t) => 2 * MathF.Atan2(t.rotation.z, t.rotation.w) * 180 / MathF.PI;

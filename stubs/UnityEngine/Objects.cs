@@ -155,6 +155,20 @@ namespace UnityEngine
         }
 
         public Vector3 eulerAngles { set => rotation = Quaternion.Euler(value); }
+
+        /// <summary>Degrees in 0..360, read back in Unity's order (z, then x, then y).</summary>
+        public Vector3 localEulerAngles
+        {
+            get
+            {
+                Quaternion q = localRotation;
+                double x = Math.Asin(Math.Clamp(2.0 * (q.w * q.x - q.y * q.z), -1, 1));
+                double y = Math.Atan2(2.0 * (q.x * q.z + q.w * q.y), 1 - 2.0 * (q.x * q.x + q.y * q.y));
+                double z = Math.Atan2(2.0 * (q.x * q.y + q.w * q.z), 1 - 2.0 * (q.x * q.x + q.z * q.z));
+                static float Degrees(double radians) => (float)((radians * 180 / Math.PI + 360) % 360);
+                return new Vector3(Degrees(x), Degrees(y), Degrees(z));
+            }
+        }
         public Vector3 up => rotation * Vector3.up;
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];

@@ -90,7 +90,7 @@ public class RaySocal : MonoBehaviour
 
             // While a finger is down or the mouse is pressed, this only sets allowMove and resets
             // the idle timer. Snapping waits until 0.1 s has passed with no input.
-            if (Input.touchCount == 1 || Input.GetMouseButtonDown(0) )
+            if (Input.touchCount == 1 || Input.GetMouseButton(0) )
             {
                 allowMove = true;
                 if (timeCount != 0)

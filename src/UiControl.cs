@@ -349,6 +349,8 @@ public class UiControl : MonoBehaviour
         if (star_Num_UI >= 100)
         {
             UI8ContinueVideoReward();
+            // Bought with stars, so the video count that the continue added is taken back.
+            game_Save.game_Status.video_Time_Status -= 1;
             star_Num_UI -= 100;
             UI0_SaveStarNum();
             textUI0gameStar.text = "x" + star_Num_UI.ToString();

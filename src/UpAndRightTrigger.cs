@@ -155,8 +155,7 @@ public class UpAndRightTrigger : MonoBehaviour
                 upAndRightMove[0].enabled = true;
             }
         }
-        // This runs for any collider entering, not only the Player.
-        if (activeTrueMoveObj)
+        if (activeTrueMoveObj && collision.gameObject.tag == "Player")
         {
             upAndRightMove[0].gameObject.SetActive(true);
 

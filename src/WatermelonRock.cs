@@ -27,7 +27,6 @@ public class WatermelonRock : MonoBehaviour
         StartCoroutine("LeftAndRight");
         targetAngels = Quaternion.Euler(TempeulerAngles);//获取固定的欧拉角
 
-        // isNeedRock is read only here in Awake, so changing it later has no effect.
         if(isNeedRock)
         {
             StartCoroutine("Socal_Change");
@@ -36,7 +35,14 @@ public class WatermelonRock : MonoBehaviour
 
     void OnEnable()
     {
+       // Stops what Awake or an earlier enable started, so each coroutine runs once, and the scale
+       // pulsing resumes after the object was switched off.
+       StopAllCoroutines();
        StartCoroutine("LeftAndRight");
+       if (isNeedRock)
+       {
+           StartCoroutine("Socal_Change");
+       }
     }
 
     IEnumerator LeftAndRight()//保证左右移动  不会倒下去

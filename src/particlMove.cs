@@ -86,6 +86,7 @@ public class particlMove : MonoBehaviour
 
     public void Play(RectTransform transform)
     {
+        target = transform;
         SetTarget();
         par.Play(true);
     }

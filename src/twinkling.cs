@@ -20,6 +20,10 @@ public class twinkling : MonoBehaviour
     {
         StartCoroutine("ColorChangeText");
     }
+    private void OnDisable()
+    {
+        StopCoroutine("ColorChangeText");
+    }
     IEnumerator ColorChangeText()
     {
         while (true)

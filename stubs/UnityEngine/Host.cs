@@ -47,13 +47,14 @@ namespace UnityEngine
             Time.timeScale = 1;
             Time.deltaTime = 0;
             Input.Clear();
+            Input.mouseHeld = false;
             Physics2D.contacts.Clear();
             AudioSource.playing.Clear();
             Random.source = new System.Random(1);
         }
 
-        public static void MouseDown(Vector2 position) { Input.mousePosition = position; Input.mouseDown = true; }
-        public static void MouseUp(Vector2 position) { Input.mousePosition = position; Input.mouseUp = true; }
+        public static void MouseDown(Vector2 position) { Input.mousePosition = position; Input.mouseDown = Input.mouseHeld = true; }
+        public static void MouseUp(Vector2 position) { Input.mousePosition = position; Input.mouseUp = true; Input.mouseHeld = false; }
         public static void Touch(TouchPhase phase, Vector2 position) => Input.touches.Add(new Touch { phase = phase, position = position });
         public static void KeyDown(KeyCode key) => Input.keysDown.Add(key);
         public static void KeyUp(KeyCode key) => Input.keysUp.Add(key);

@@ -18,12 +18,15 @@ namespace UnityEngine
         internal static readonly List<Touch> touches = new List<Touch>();
         internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
         internal static bool mouseDown, mouseUp;
+        /// <summary>Held from the host's mouse-down until its mouse-up, across frames.</summary>
+        internal static bool mouseHeld;
 
         public static Vector3 mousePosition { get; internal set; }
         public static int touchCount => touches.Count;
         public static Touch GetTouch(int index) => touches[index];
         public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
         public static bool GetMouseButtonUp(int button) => button == 0 && mouseUp;
+        public static bool GetMouseButton(int button) => button == 0 && mouseHeld;
         public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
         public static bool GetKeyUp(KeyCode key) => keysUp.Contains(key);
 

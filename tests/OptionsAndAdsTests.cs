@@ -162,6 +162,19 @@ public class OptionsAndAdsTests : SceneTest
         ShowRewarded(3);
         Assert.Equal(1, scene.Save.game_Status.video_Time_Onece_StatusArray[0]);
         Assert.True(scene.Save.game_Status.watchVideoArray[0]);
+
+        FenvaDex.Union.RewardVideoAd.ViewerClosesEarly = true;
+        try
+        {
+            Host.Step(5);
+            Time.timeScale = 0;
+            ShowRewarded(0);
+            Assert.Equal(0, Time.timeScale);
+        }
+        finally
+        {
+            FenvaDex.Union.RewardVideoAd.ViewerClosesEarly = false;
+        }
     }
 
     Example Ads => scene.Ads;

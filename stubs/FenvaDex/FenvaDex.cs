@@ -1,6 +1,7 @@
 // Stand-in for the FenvaDex ad SDK (namespace FenvaDex.Union): no network and no real ads. A load answers
 // on a later frame, and a shown video answers over later frames, counted in frames so that a game paused
-// with Time.timeScale 0 still gets them: show, video complete, reward verify (rewarded), close.
+// with Time.timeScale 0 still gets them: show, video complete, reward verify (rewarded), close. A rewarded
+// video that the viewer closes early (RewardVideoAd.ViewerClosesEarly) answers only show and close.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -116,6 +117,9 @@ namespace FenvaDex.Union
         IRewardAdInteractionListener listener;
         internal RewardVideoAd(AdSlot slot) { this.slot = slot; }
 
+        /// <summary>The host's side, not the SDK's: while set, the viewer closes each shown video before it ends.</summary>
+        public static bool ViewerClosesEarly;
+
         public void SetRewardAdInteractionListener(IRewardAdInteractionListener listener) => this.listener = listener;
         public void SetDownloadListener(IAppDownloadListener listener) { }
 
@@ -123,6 +127,11 @@ namespace FenvaDex.Union
         {
             var shown = listener;
             Later.Call(1, shown.OnAdShow);
+            if (ViewerClosesEarly)
+            {
+                Later.Call(2, shown.OnAdClose);
+                return;
+            }
             Later.Call(AdNative.VideoFrames, () =>
             {
                 shown.OnVideoComplete();

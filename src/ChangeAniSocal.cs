@@ -12,7 +12,7 @@ public class ChangeAniSocal : MonoBehaviour
 	void Changesocal()
 	{
 		ChangesocalNum();
-		anivectorySocal.localScale = new Vector3((float)isright, 1, 1);
+		anivectorySocal.localScale = new Vector3(isright, 1, 1);
 	}
 	void ChangesocalNum()
 	{

@@ -150,11 +150,10 @@ public class Game_JsonWrite : MonoBehaviour
     public void Save_Game()//将当前数据写入文件
     {
         string characterJson = JsonUtility.ToJson(game_Status);
-        string SaveSitePath = savePath;
         // This overwrites the whole file with the current in-memory state.
-        File.WriteAllText(SaveSitePath, characterJson, Encoding.UTF8);
+        File.WriteAllText(savePath, characterJson, Encoding.UTF8);
 
-        Debug.Log("save:::"+ SaveSitePath);
+        Debug.Log("save:::"+ savePath);
     }
 
     public void SaveInitialize()//初始化数据建立
@@ -228,8 +227,7 @@ public class Game_JsonWrite : MonoBehaviour
         {
             // FromJson creates a new object, and fields absent from the JSON keep their default
             // values.
-            Game_Status TempCharacter = JsonUtility.FromJson<Game_Status>(str);
-            return TempCharacter;
+            return JsonUtility.FromJson<Game_Status>(str);
         }
         else return null;
     }

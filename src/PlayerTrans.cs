@@ -145,7 +145,6 @@ public class PlayerTrans : MonoBehaviour
             PlayerLifeInTrans < 3)
         {
             PlayerLifeInTrans = 3;
-            int Tempera = PlayerLifeInTrans;
         }
         Game_Time = 0;
     }

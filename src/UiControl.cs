@@ -836,7 +836,7 @@ public class UiControl : MonoBehaviour
     void UI4Option_PrivacyPolicyReal()
     {
 
-        Application.OpenURL(string.Format("http://games.example/PrivacyPolicy.html"));
+        Application.OpenURL("http://games.example/PrivacyPolicy.html");
     }
     public void UI4Option_Noads(Transform btnTrans)
     {

@@ -35,7 +35,7 @@ public class UpAndRightMove : MonoBehaviour
        
         // This must run before ObjMove calls moveLinePoint, or the delegate is null. Axis and
         // direction are read from the flags only here.
-        DirectMove(speed_Temp); ;
+        DirectMove(speed_Temp);
         tempBoxCollider = gameObject.GetComponent<BoxCollider2D>();
         // Movers with neither flag start disabled and only move once something enables them, which
         // runs OnEnable and starts ObjMove.

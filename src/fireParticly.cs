@@ -80,7 +80,7 @@ public class fireParticly : MonoBehaviour
         waterFireNone = TempFireNum;
         NewDestroyFire = !NewDestroyFire;
         ParticleSystem.EmissionModule em = particle_Pao.emission;
-        em.rateOverTime = (float)waterFireNum;
+        em.rateOverTime = waterFireNum;
     }
 
     IEnumerator FireWaterParticle()
@@ -117,7 +117,7 @@ public class fireParticly : MonoBehaviour
                         waitTime_Ray = distance_TargetRay / Speed_particle_Pao + 0.1f;
                     }
                     yield return new WaitForSeconds(waitTime_Ray);
-                    waterAni_Pao.transform.position = (Vector3)ray_Pao.point;
+                    waterAni_Pao.transform.position = ray_Pao.point;
                     waterAni_Pao.SetActive(true);
                     IsOpen2True = false;
                 }

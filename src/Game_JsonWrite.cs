@@ -33,7 +33,7 @@ public class Game_JsonWrite : MonoBehaviour
 
      public void Load_Game()//将数据load到游戏中
     { 
-        game_Status = LoadJsonFormIosFile();
+        game_Status = LoadJsonFromFile();
         LoadStageInfoToGame(game_Status);//载入存储文件数据
     }
 
@@ -185,7 +185,7 @@ public class Game_JsonWrite : MonoBehaviour
         }
     }
 
-    public Game_Status LoadJsonFormIosFile()//读取文件Load
+    public Game_Status LoadJsonFromFile()//读取文件Load
     {
         StreamReader sr;
         // When the file is missing, the current in-memory state is written first so there is

@@ -238,7 +238,7 @@ public class PictureControl : MonoBehaviour
     public void InitCollect()
     {
 
-        string[] tempFun = new string[18];
+        string[] dreamTitleArray = new string[18];
 
 
 
@@ -252,7 +252,7 @@ public class PictureControl : MonoBehaviour
                 {
 
                     // Only the first nine passes touch the per-picture texts; all 18 passes fill
-                    // tempFun with dream titles.
+                    // dreamTitleArray with dream titles.
                     if (i < 9)
                     {
 
@@ -264,7 +264,7 @@ public class PictureControl : MonoBehaviour
                         ClockTextArray[i].text = "Clear stage" + temp_stage + "\nunlock";
 
                     }
-                    tempFun[i] = En_LangueStringArray[i];
+                    dreamTitleArray[i] = En_LangueStringArray[i];
                 }
                 break;
             case 1:
@@ -282,7 +282,7 @@ public class PictureControl : MonoBehaviour
                         ClockTextArray[i].text = "通关关卡" + temp_stage + "\n解锁";
 
                     }
-                    tempFun[i] = Cn_LangueStringArray[i];
+                    dreamTitleArray[i] = Cn_LangueStringArray[i];
                 }
                 break;
             case 2:
@@ -299,7 +299,7 @@ public class PictureControl : MonoBehaviour
                         ClockTextArray[i].text = "Clear stage" + temp_stage + "\nunlock";
 
                     }
-                    tempFun[i] = Jp_LangueStringArray[i];
+                    dreamTitleArray[i] = Jp_LangueStringArray[i];
                 }
                 break;
         }
@@ -342,17 +342,17 @@ public class PictureControl : MonoBehaviour
                     int temp_index_2 = i * 2 + 1;
                     if (temp_CollectBool)
                     {
-                        string strok = "CellectImage/Collect" + i + "0";
-                        childObjImageArray[i].sprite = Resources.Load(strok, typeof(Sprite)) as Sprite;
-                        Debug.Log("ssssssssssssss " + tempFun[temp_index_0]);
-                        textDreamTitleArray[i].text = tempFun[temp_index_0];
+                        string spritePath = "CellectImage/Collect" + i + "0";
+                        childObjImageArray[i].sprite = Resources.Load(spritePath, typeof(Sprite)) as Sprite;
+                        Debug.Log("ssssssssssssss " + dreamTitleArray[temp_index_0]);
+                        textDreamTitleArray[i].text = dreamTitleArray[temp_index_0];
                     }
                     else
                     {
-                        textDreamTitleArray[i].text = tempFun[temp_index_2];
-                        string strok = "CellectImage/Collect" + i + "1";
-                        childObjImageArray[i].sprite = Resources.Load(strok, typeof(Sprite)) as Sprite;
-                        textDreamTitleArray[i].text = tempFun[temp_index_2];
+                        textDreamTitleArray[i].text = dreamTitleArray[temp_index_2];
+                        string spritePath = "CellectImage/Collect" + i + "1";
+                        childObjImageArray[i].sprite = Resources.Load(spritePath, typeof(Sprite)) as Sprite;
+                        textDreamTitleArray[i].text = dreamTitleArray[temp_index_2];
                     }
 
 
@@ -371,29 +371,29 @@ public class PictureControl : MonoBehaviour
     /// </summary>
     public void UpdateVideoOnce()
     {
-        int sssss0 = saveGame_Collect.game_Status.video_Time_Onece_StatusArray[0];
-        int sssss1 = saveGame_Collect.game_Status.video_Time_Onece_StatusArray[1];
-        int sssss2 = saveGame_Collect.game_Status.video_Time_Onece_StatusArray[2];
+        int videoOnce0 = saveGame_Collect.game_Status.video_Time_Onece_StatusArray[0];
+        int videoOnce1 = saveGame_Collect.game_Status.video_Time_Onece_StatusArray[1];
+        int videoOnce2 = saveGame_Collect.game_Status.video_Time_Onece_StatusArray[2];
         // Choice 2 text for picture n sits at n*2+1; e.g. picture 3 uses entry 7.
         int index_TextNow = nowCollectNumImage * 2 + 1;
         switch (Collect_Language_Num)
         {
             case 0:
-                En_ButtonSelect1Array[3] = "Choice2:Watch " + sssss0 + "/1 video";
-                En_ButtonSelect1Array[7] = "Choice2:Watch " + sssss1 + "/2 videos";
-                En_ButtonSelect1Array[9] = "Choice2:Watch " + sssss2 + "/3 videos";
+                En_ButtonSelect1Array[3] = "Choice2:Watch " + videoOnce0 + "/1 video";
+                En_ButtonSelect1Array[7] = "Choice2:Watch " + videoOnce1 + "/2 videos";
+                En_ButtonSelect1Array[9] = "Choice2:Watch " + videoOnce2 + "/3 videos";
                 Button2Text.text = En_ButtonSelect1Array[index_TextNow];
                 break;
             case 1:
-                Cn_ButtonSelect1Array[3] = "选择2：观看" + sssss0 + "/1次视频";
-                Cn_ButtonSelect1Array[7] = "选择2：观看" + sssss1 + "/2次视频";
-                Cn_ButtonSelect1Array[9] = "选择2：观看" + sssss2 + "/3次视频";
+                Cn_ButtonSelect1Array[3] = "选择2：观看" + videoOnce0 + "/1次视频";
+                Cn_ButtonSelect1Array[7] = "选择2：观看" + videoOnce1 + "/2次视频";
+                Cn_ButtonSelect1Array[9] = "选择2：观看" + videoOnce2 + "/3次视频";
                 Button2Text.text = Cn_ButtonSelect1Array[index_TextNow];
                 break;
             case 2:
-                Jp_ButtonSelect1Array[3] = "Choice2:Watch " + sssss0 + "/1 video";
-                Jp_ButtonSelect1Array[7] = "Choice2:Watch " + sssss1 + "/2 videos";
-                Jp_ButtonSelect1Array[9] = "Choice2:Watch " + sssss2 + "/3 videos";
+                Jp_ButtonSelect1Array[3] = "Choice2:Watch " + videoOnce0 + "/1 video";
+                Jp_ButtonSelect1Array[7] = "Choice2:Watch " + videoOnce1 + "/2 videos";
+                Jp_ButtonSelect1Array[9] = "Choice2:Watch " + videoOnce2 + "/3 videos";
                 Button2Text.text = Jp_ButtonSelect1Array[index_TextNow];
                 break;
 
@@ -789,11 +789,11 @@ public class PictureControl : MonoBehaviour
     {
         if (button0StarObj.activeSelf)
             SelectCostStar();
-        string strok = "CellectImage/Collect" + nowCollectNumImage + "0";
+        string spritePath = "CellectImage/Collect" + nowCollectNumImage + "0";
         childObjParentArray[nowCollectNumImage].GetComponent<rotate_Image>().OpenTextObj.SetActive(false);
         saveGame_Collect.SaveCollectStatus(nowCollectNumImage, 3);
         pictureNowState_InPicControl[nowCollectNumImage] = 3;
-        coinImage_UI.sprite = childObjImageArray[nowCollectNumImage].sprite = Resources.Load(strok, typeof(Sprite)) as Sprite;
+        coinImage_UI.sprite = childObjImageArray[nowCollectNumImage].sprite = Resources.Load(spritePath, typeof(Sprite)) as Sprite;
         coinImage_UI.gameObject.SetActive(true);
         ShareOpenButton();
 
@@ -803,12 +803,12 @@ public class PictureControl : MonoBehaviour
     public void SelectUI2button()
     {
         childObjParentArray[nowCollectNumImage].GetComponent<rotate_Image>().OpenTextObj.SetActive(false);
-        string strok = "CellectImage/Collect" + nowCollectNumImage + "1";
+        string spritePath = "CellectImage/Collect" + nowCollectNumImage + "1";
         // Only choice 2 writes this flag; choice 1 relies on its value being true already.
         saveGame_Collect.game_Status.boolSelectOnePecture[nowCollectNumImage] = false;
         saveGame_Collect.SaveCollectStatus(nowCollectNumImage, 3);
         pictureNowState_InPicControl[nowCollectNumImage] = 3;
-        coinImage_UI.sprite = childObjImageArray[nowCollectNumImage].sprite = Resources.Load(strok, typeof(Sprite)) as Sprite;
+        coinImage_UI.sprite = childObjImageArray[nowCollectNumImage].sprite = Resources.Load(spritePath, typeof(Sprite)) as Sprite;
         coinImage_UI.gameObject.SetActive(true);
         ShareOpenButton();
 

@@ -44,12 +44,12 @@ public class RotateAndMove : MonoBehaviour
             yield return null;
             //进行坐标的移动 移动到一定距离的时候停下来旋转
             transform.localPosition = (Vector3.Lerp(transform.localPosition, target_Position, Time.deltaTime * speed_Move));
-            var temp = Vector3.Distance(transform.localPosition, target_Position);
-            if (temp < 0.1f)//差不多的时候设置为一致的
+            var distance = Vector3.Distance(transform.localPosition, target_Position);
+            if (distance < 0.1f)//差不多的时候设置为一致的
             {
                 transform.localPosition = target_Position;
             }
-            else if (temp < 1)//渐变或者等待这两个事件
+            else if (distance < 1)//渐变或者等待这两个事件
             {
                 // Within 1 unit, the target drops by 0.18 and spinning switches to settling.
                 target_Position = new Vector3(position_X, -0.18f, -0.1f);//靠近后修改结束位置

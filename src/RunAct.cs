@@ -4,7 +4,7 @@ using UnityEngine;
 /// </summary>
 public class RunAct : statesBase
 {
-    public RunAct(Test1 fsm) : base(fsm)
+    public RunAct(StateMachine fsm) : base(fsm)
     {
         stateID = StateID.ChaseState;
     }

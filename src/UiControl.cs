@@ -323,16 +323,16 @@ public class UiControl : MonoBehaviour
     /// </summary>
     public void SetAniNum(int AniNumInt)
     {
-        RectTransform temp = ui8_ui0_ContinueAniObj.GetComponent<RectTransform>();
+        RectTransform aniRect = ui8_ui0_ContinueAniObj.GetComponent<RectTransform>();
         if (AniNumInt == 0)
         {
-            temp.localPosition = new Vector3(-225, -37, 0);
-            temp.localScale = new Vector3(1, 1, 1);
+            aniRect.localPosition = new Vector3(-225, -37, 0);
+            aniRect.localScale = new Vector3(1, 1, 1);
         }
         else if (AniNumInt == 1 || AniNumInt == 2)
         {
-            temp.localPosition = new Vector3(-265, -37, 0);
-            temp.localScale = new Vector3(1, 1, 1);
+            aniRect.localPosition = new Vector3(-265, -37, 0);
+            aniRect.localScale = new Vector3(1, 1, 1);
         }
         ui8_ui0_ContinueAniObj.SetActive(true);
         UI8_ui0_ani.SetInteger("AniType", AniNumInt);

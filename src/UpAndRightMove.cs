@@ -190,7 +190,7 @@ public class UpAndRightMove : MonoBehaviour
         if (transform.localPosition.y < localPoint_Temp)
         {
             SetActiveOrEnable();
-            StartCoroutine("OverWaitcount1");
+            StartCoroutine("OverWait");
         }
     }
     void DownToUpPoint()
@@ -199,7 +199,7 @@ public class UpAndRightMove : MonoBehaviour
         {
             SetActiveOrEnable();
             
-            StartCoroutine("OverWaitcount1");
+            StartCoroutine("OverWait");
         }
     }
     void LeftToRightPoint()
@@ -209,7 +209,7 @@ public class UpAndRightMove : MonoBehaviour
             {
                 SetActiveOrEnable();
 
-            StartCoroutine("OverWaitcount1");
+            StartCoroutine("OverWait");
             }
         
     }
@@ -219,7 +219,7 @@ public class UpAndRightMove : MonoBehaviour
             if (transform.localPosition.x < localPoint_Temp)
             {
                 SetActiveOrEnable();
-                StartCoroutine("OverWaitcount1");
+                StartCoroutine("OverWait");
             }
         
     }
@@ -234,7 +234,7 @@ public class UpAndRightMove : MonoBehaviour
 
         if (needObjActiveFalse)
         {
-            // Deactivation is delayed by the same over_WaitTime used by OverWaitcount1.
+            // Deactivation is delayed by the same over_WaitTime used by OverWait.
             Invoke("SetActiveFalse", over_WaitTime);
         }
         else
@@ -249,7 +249,7 @@ public class UpAndRightMove : MonoBehaviour
     /// After over_WaitTime, movement resumes and the object is optionally put back at beginPoint.
     /// Non-repeating movers then disable themselves.
     /// </summary>
-    IEnumerator OverWaitcount1()
+    IEnumerator OverWait()
     {
      
             yield return new WaitForSeconds(over_WaitTime);

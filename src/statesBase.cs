@@ -4,12 +4,12 @@ using UnityEngine;
 public abstract class statesBase
 {
     protected StateID stateID;
-    protected Test1 fsm;
+    protected StateMachine fsm;
     public StateID id { get { return stateID; } }
 
     //一个状态对应多个过渡，每一个不同的过渡，对应已得到的不同状态
     protected Dictionary<Transition, StateID> map = new Dictionary<Transition, StateID>();
-    public statesBase(Test1 fsm)
+    public statesBase(StateMachine fsm)
     {
         this.fsm = fsm;
     }
@@ -66,7 +66,7 @@ public abstract class statesBase
     public virtual void DoAfterLeaving() { }
 }
 //使用为之的额时候，怎么切换状态
-public class Test1
+public class StateMachine
 {
     private statesBase currentState;
     private Dictionary<StateID, statesBase> states=new Dictionary<StateID, statesBase>();

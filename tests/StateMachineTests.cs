@@ -10,7 +10,7 @@ public class StateMachineTests
     class CountingRunAct : RunAct
     {
         public int entered, left;
-        public CountingRunAct(Test1 fsm) : base(fsm) { }
+        public CountingRunAct(StateMachine fsm) : base(fsm) { }
         public override void DoBeforeEntering() { entered++; }
         public override void DoAfterLeaving() { left++; }
     }
@@ -19,7 +19,7 @@ public class StateMachineTests
     public void RunActActsAndTransitionsFollowTheMap()
     {
         Host.Reset();
-        var fsm = new Test1();
+        var fsm = new StateMachine();
         var run = new CountingRunAct(fsm);
         fsm.AddState(run);
 
@@ -46,7 +46,7 @@ public class StateMachineTests
     [Fact]
     public void DeletestateRefusesNullAndUnknownStates()
     {
-        var fsm = new Test1();
+        var fsm = new StateMachine();
         var run = new CountingRunAct(fsm);
         fsm.AddState(run);
         run.AddTransition(Transition.SeePlayer, StateID.ChaseState);

@@ -78,15 +78,15 @@ public class DIeEffectUI : MonoBehaviour
                 }
                 else
                 {
-                    // Restores the scale of 6 so the next enable starts from the same size.
-                    transform.localScale = Vector3.one * 6f;
+                    // Restores the scale of OldSocal (6) so the next enable starts from the same size.
+                    transform.localScale = Vector3.one * OldSocal;
                     gameObject.SetActive(false);
                     break;
                 }
             }
             // The lerp of 0.3 per frame closes 30% of the gap each time, so the grow to 12 ends
             // once it is within 0.1.
-            temp_SocalInt = Mathf.Lerp(temp_SocalInt, targetSocale, 0.29999998f);
+            temp_SocalInt = Mathf.Lerp(temp_SocalInt, targetSocale, 0.3f);
             transform.localScale = Vector3.one * temp_SocalInt;
             yield return null;
         }
